@@ -167,12 +167,11 @@ public class MusicManager : MonoBehaviour {
 		if(m_tockTimeCounter < m_measure/4)
 		{
 			m_tockTimeCounter+=Time.deltaTime;
-		}
-		else
-		{
-			// Once past a quarter measure, Tock is called on every frame until the next tick
-			// resets the timer.
-			GetComponent<GameManagerScript>().Tock();
+			// Tock is called once, on the frame that passes a quarter measure after the tick.
+			if(m_tockTimeCounter >= m_measure/4)
+			{
+				GetComponent<GameManagerScript>().Tock();
+			}
 		}
 	}
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class SwitchLevel : MonoBehaviour {
 
@@ -12,9 +13,9 @@ public class SwitchLevel : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Clicking does nothing yet and m_level is never read.
         if (Input.GetMouseButtonDown(0))
         {
+            SceneManager.LoadScene(m_level);
         }
 	
 	}
