@@ -171,6 +171,7 @@ public class Anguille : MonoBehaviour
         {
             Debug.Log("ARRIVE A LA FIN !");
             _CurrentTarget = 0;
+            _OriginPoint = _AnguillePart[0].transform.position;
         }
 
         if (_nextTargetDistance < 1.0f)

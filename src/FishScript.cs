@@ -119,8 +119,7 @@ public class FishScript : MonoBehaviour
                 managerScore.addScore(-50);
                 FindObjectOfType<GameManagerScript>().m_vie -= 1;
                 GameManagerScript myGameManagerScript = managerObject.GetComponent<GameManagerScript>();
-                // Text shows -100 while the score change is -50.
-                myGameManagerScript.printScore(new Vector2(transform.position.x, transform.position.y), "-" + 100);
+                myGameManagerScript.printScore(new Vector2(transform.position.x, transform.position.y), "-" + 50);
             }
         }
         else if (other.gameObject.tag == "Plateform")
@@ -134,7 +133,7 @@ public class FishScript : MonoBehaviour
                 managerScore.addScore(-50);
                 FindObjectOfType<GameManagerScript>().m_vie -= 1;
                 GameManagerScript myGameManagerScript = managerObject.GetComponent<GameManagerScript>();
-                myGameManagerScript.printScore(new Vector2(transform.position.x, transform.position.y), "-" + 100);
+                myGameManagerScript.printScore(new Vector2(transform.position.x, transform.position.y), "-" + 50);
             }
         }
 

@@ -72,8 +72,7 @@ public class SharkScript : MonoBehaviour {
             scoreManager.addScore(-50);
 			FindObjectOfType<GameManagerScript>().m_vie--;
             GameManagerScript TheGameManager = GameManager.GetComponent<GameManagerScript>();
-            // The floating text shows 100 while the score loses 50.
-            TheGameManager.printScore(new Vector2(transform.position.x, transform.position.y), "-" + (100));
+            TheGameManager.printScore(new Vector2(transform.position.x, transform.position.y), "-" + (50));
         }
 		else if (other.gameObject.tag == "Globe" && !dead)
 		{
