@@ -155,8 +155,8 @@ public class MusicManager : MonoBehaviour {
 			}
 			this.GetComponent<GameManagerScript>().Tick(m_state);
 			m_progressBar.Launch(m_measure);
-			// Restarting the tock timer on each tick makes Tock fire from a quarter measure after
-			// the beat.
+			// Restarting the tock timer on each tick makes Tock fire a quarter measure after the
+			// beat.
 			m_tockTimeCounter = 0;
 		}
 
