@@ -22,14 +22,15 @@ public static class Program
     // shows on screen as the progress bar starting again.
     public static void Run(float seconds, IEnumerable<string> presses, Action<string> beat)
     {
-        var pending = presses.Select(press => press.Split('@')).ToList();
         float start = Time.time, width = 0;
+        var pending = presses.Select(press => press.Split('@'))
+            .Select(press => (key: press[0] == "Click" ? "Mouse0" : press[0], at: start + float.Parse(press[1], CultureInfo.InvariantCulture))).ToList();
         ProgressBar bar = null;
         while (Time.time < start + seconds)
         {
-            foreach (string[] press in pending.Where(p => start + float.Parse(p[1], CultureInfo.InvariantCulture) <= Time.time).ToList())
+            foreach (var press in pending.Where(press => press.at <= Time.time).ToList())
             {
-                Engine.Press(press[0] == "Click" ? "Mouse0" : press[0]);
+                Engine.Press(press.key);
                 pending.Remove(press);
             }
             Engine.Frame();
