@@ -97,8 +97,7 @@ public class FishScript : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        // The end wall scores +100 on every contact, with no dead check.
-        if (other.gameObject.tag == "EndWall")
+        if (other.gameObject.tag == "EndWall" && !dead)
         {
 
             endLevel();

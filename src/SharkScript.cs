@@ -62,9 +62,7 @@ public class SharkScript : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-        // The end wall has no dead check, so every entry applies the 50 point loss and a life
-        // loss.
-        if (other.gameObject.tag == "EndWall")
+        if (other.gameObject.tag == "EndWall" && !dead)
         {
             endLevel();
             GameObject GameManager = GameObject.Find("GameManager");

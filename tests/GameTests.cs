@@ -85,6 +85,20 @@ public class GameTests
         Assert.Equal(9, manager.GetComponent<GameManagerScript>().m_vie);
     }
 
+    // With the end wall set above the globe, the shark dead in the globe floats up into it and costs nothing.
+    [Fact]
+    public void SharkDeadInAGlobeDoesNotPayAtTheEndWall()
+    {
+        UnityEngine.Random.InitState(22);
+        GameObject manager = Play.Game();
+        GameObject.Find("EndWall").transform.position = new Vector3(-2, 6, 0);
+        Play.Run(3.6f, "E@1.8");
+        manager.GetComponent<FishManager>().addFromSpawn(1, 1);
+        Play.Run(8.4f);
+        Assert.Equal("Score: 100", manager.GetComponent<ScoreManager>().scoreText.text);
+        Assert.Equal(10, manager.GetComponent<GameManagerScript>().m_vie);
+    }
+
     [Fact]
     public void PopupIsDroppedWhenAllTenAreShown()
     {
