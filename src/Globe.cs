@@ -7,7 +7,7 @@ public class Globe : MonoBehaviour
 {
 
     public bool _inflated;
-    private Sprite _nflatedSprite;
+    private Sprite _deflatedSprite;
     public Sprite _inflatedSprite;
     public  bool _Activate;
 
@@ -16,7 +16,7 @@ public class Globe : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _nflatedSprite = GetComponent<SpriteRenderer>().sprite;
+        _deflatedSprite = GetComponent<SpriteRenderer>().sprite;
         // The collider is off while deflated so only inflated globes kill fish.
         GetComponent<BoxCollider2D>().enabled = false;
 
@@ -49,7 +49,7 @@ public class Globe : MonoBehaviour
         {
             if (_inflated)
             {
-                GetComponent<SpriteRenderer>().sprite = _nflatedSprite;
+                GetComponent<SpriteRenderer>().sprite = _deflatedSprite;
                 GetComponent<BoxCollider2D>().enabled = false;
                 _inflated = false;
             }
