@@ -100,8 +100,8 @@ public class FishManager : MonoBehaviour
 
         for (int i = 0; i< sharkList.Count; i++)
         {
-            SharkScript mypoissonscript = (SharkScript)((GameObject)sharkList[i]).GetComponent(typeof(SharkScript));
-            mypoissonscript.Tick();
+            SharkScript myrequinscript = (SharkScript)((GameObject)sharkList[i]).GetComponent(typeof(SharkScript));
+            myrequinscript.Tick();
         }
     }
 
@@ -116,8 +116,8 @@ public class FishManager : MonoBehaviour
 
         for (int i = 0; i < sharkList.Count; i++)
         {
-            SharkScript mypoissonscript = (SharkScript)((GameObject)sharkList[i]).GetComponent(typeof(SharkScript));
-            mypoissonscript.Tock();
+            SharkScript myrequinscript = (SharkScript)((GameObject)sharkList[i]).GetComponent(typeof(SharkScript));
+            myrequinscript.Tock();
         }
     }
 
