@@ -12,7 +12,7 @@ public class GameManagerScript : MonoBehaviour
     private int nbTick;
     public int m_vie = 10;
     public TextMesh TimeText;
-    private float DeltaTIme;
+    private float ElapsedTime;
 
     public TextMesh endText;
     private bool isOver;
@@ -33,7 +33,7 @@ public class GameManagerScript : MonoBehaviour
         // Room for 120 simultaneous LeanTween tweens; each fish runs up to three at once.
         LeanTween.init(120);
         isOver = false;
-        DeltaTIme = 0.0f;
+        ElapsedTime = 0.0f;
         nbTick = 0;
         FScript = (FishManager)GetComponent(typeof(FishManager));
         PScript = (PlateformManager)GetComponent(typeof(PlateformManager));
@@ -101,8 +101,8 @@ public class GameManagerScript : MonoBehaviour
         if(m_vie<0) { m_vie = 0; }
        
 
-        DeltaTIme += Time.deltaTime;
-        float time = 60 - DeltaTIme;
+        ElapsedTime += Time.deltaTime;
+        float time = 60 - ElapsedTime;
 
 
         if (m_vie <= 0)
