@@ -189,8 +189,7 @@ public class Anguille : MonoBehaviour
     {
         Vector3 startCoordonate = _OriginPoint;
 
-        Vector3 nextCoordinate = new Vector3();
-        nextCoordinate = startCoordonate + (displacement.Direction * displacement.Distance);
+        Vector3 nextCoordinate = startCoordonate + (displacement.Direction * displacement.Distance);
 
         return nextCoordinate;
     }
