@@ -62,7 +62,7 @@ public class MusicManager : MonoBehaviour {
 	private float m_measure = 1.714f;
 	private float m_tockTimeCounter;
 	/// <summary>
-	/// Not read by any method shown; the per-clip m_cut*Off values are used instead.
+	/// Not read by any method; the per-clip m_cut*Off values are used instead.
 	/// </summary>
 	private int m_cutOff = 2;
 

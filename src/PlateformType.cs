@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Four platform colours; no code shown here uses this type.
+/// Four platform colours; no code uses this type.
 /// </summary>
 public enum PlateformType
 {
